@@ -1,0 +1,7 @@
+namespace Common
+{
+    /// <summary>
+    /// Parameterless void callback.
+    /// </summary>
+    public delegate void DelegateVoid();
+}
