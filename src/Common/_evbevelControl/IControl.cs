@@ -4,7 +4,6 @@ namespace Common._evbevelControl
     using Newtonsoft.Json.Linq;
     using UICommon._evbevelControl;
     using UnityEngine;
-    using OwnBuilt.Asset;
 
     /// <summary>
     /// EVBEVELControl的基础接口

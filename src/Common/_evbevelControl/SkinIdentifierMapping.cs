@@ -1,6 +1,5 @@
 using Autofac;
 using UnityEngine;
-using Tomato.ResourceStore;
 
 namespace Common._evbevelControl
 {

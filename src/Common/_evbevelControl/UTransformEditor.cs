@@ -1,6 +1,5 @@
 using Autofac;
 using Autofac.Features.AttributeFilters;
-using Tomato.ResourceStore;
 using UnityEngine;
 using UnityEngine.UI;
 

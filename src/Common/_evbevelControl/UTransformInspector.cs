@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Common;
+using Common.Common;
 
 
 namespace Common._evbevelControl

@@ -5,7 +5,6 @@ using Common;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UICommon.UI;
-using Avatar.Input;
 
 namespace UICommon.Common
 {

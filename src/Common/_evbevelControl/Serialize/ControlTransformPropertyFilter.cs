@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Autofac;
 using Common.Serialize;
+using Common._evbevelControl.Components;
 
 namespace Common._evbevelControl.Serialize {
     /// <summary>

@@ -1,4 +1,5 @@
 using Inspector.UI;
+using UICommon.Inspector;
 using NAssetsDatabase;
 using Newtonsoft.Json;
 using OwnBuilt.UI;

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using Inspector.UI;
+using UICommon.Inspector;
 using JetBrains.Annotations;
 using Newtonsoft.Json;
 using OwnBuilt.UI;

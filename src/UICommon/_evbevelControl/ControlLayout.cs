@@ -1,0 +1,9 @@
+namespace UICommon._evbevelControl
+{
+    /// <summary>
+    /// 布局属性 of a control.
+    /// </summary>
+    public class ControlLayout
+    {
+    }
+}
