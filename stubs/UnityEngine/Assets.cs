@@ -119,7 +119,7 @@ namespace UnityEngine
         /// <summary>Asset names match without regard to case, as in Unity.</summary>
         public T LoadAsset<T>(string name) where T : Object => (T)LoadAsset(name, typeof(T));
 
-        public Object LoadAsset(string name, Type type) =>
+        private Object LoadAsset(string name, Type type) =>
             _assets.FirstOrDefault(a => type.IsInstanceOfType(a) && string.Equals(a.name, name, StringComparison.OrdinalIgnoreCase));
 
         public T[] LoadAllAssets<T>() where T : Object => _assets.OfType<T>().ToArray();
@@ -168,7 +168,7 @@ namespace UnityEngine
         public string text { get; } = string.Empty;
     }
 
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, Android = 11, LinuxPlayer = 13 }
+    public enum RuntimePlatform { OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, Android = 11, LinuxPlayer = 13 }
 
     public static class Application
     {

@@ -85,7 +85,7 @@ namespace UnityEngine
                 foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (!field.IsPublic && field.GetCustomAttribute<SerializeField>() == null) continue;
-                    if (field.IsNotSerialized || !IsSerializable(field.FieldType)) continue;
+                    if (!IsSerializable(field.FieldType)) continue;
                     var value = field.GetValue(from);
                     if (value is Object o && map.TryGetValue(o, out var mapped)) value = mapped;
                     field.SetValue(to, value);
@@ -112,8 +112,6 @@ namespace UnityEngine
         private bool _activeSelf = true;
         /// <summary>Loaded from a bundle: not in the scene, gets no messages.</summary>
         internal readonly bool isAsset;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name) : this(name, false) { }
 
@@ -254,10 +252,8 @@ namespace UnityEngine
 
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-        public void GetComponents<T>(List<T> results) => gameObject.GetComponents(results);
         public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
 

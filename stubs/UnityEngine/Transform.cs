@@ -20,7 +20,7 @@ namespace UnityEngine
 
         public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
 
-        public Transform parent { get => _parent; set => SetParent(value); }
+        public Transform parent => _parent;
 
         public int childCount => children.Count;
 

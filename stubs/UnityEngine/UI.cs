@@ -54,8 +54,6 @@ namespace UnityEngine
     /// </summary>
     public sealed class TextGenerator
     {
-        public int lineCount { get; private set; }
-
         public int characterCount { get; private set; }
 
         public float GetPreferredWidth(string text, TextGenerationSettings settings)
@@ -70,7 +68,6 @@ namespace UnityEngine
         public bool Populate(string text, TextGenerationSettings settings)
         {
             var lines = Lines(text, settings);
-            lineCount = lines.Count;
             characterCount = lines.Sum(l => l.Length);
             return true;
         }
@@ -125,7 +122,6 @@ namespace UnityEngine.UI
         public virtual string text { get => m_Text; set => m_Text = value ?? string.Empty; }
         public Font font { get => m_Font; set => m_Font = value; }
         public int fontSize { get => m_FontSize; set => m_FontSize = value; }
-        public HorizontalWrapMode horizontalOverflow { get => m_HorizontalOverflow; set => m_HorizontalOverflow = value; }
 
         /// <summary>The stand-in draws at one pixel per unit.</summary>
         public float pixelsPerUnit => 1f;
@@ -158,7 +154,6 @@ namespace UnityEngine.UI
     {
         public Sprite highlightedSprite { get; set; }
         public Sprite pressedSprite { get; set; }
-        public Sprite selectedSprite { get; set; }
         public Sprite disabledSprite { get; set; }
     }
 
@@ -167,7 +162,6 @@ namespace UnityEngine.UI
         public Color normalColor { get; set; }
         public Color highlightedColor { get; set; }
         public Color pressedColor { get; set; }
-        public Color selectedColor { get; set; }
         public Color disabledColor { get; set; }
 
         public static ColorBlock defaultColorBlock => new ColorBlock
@@ -175,7 +169,6 @@ namespace UnityEngine.UI
             normalColor = Color.white,
             highlightedColor = new Color(0.9607843f, 0.9607843f, 0.9607843f),
             pressedColor = new Color(0.78431374f, 0.78431374f, 0.78431374f),
-            selectedColor = new Color(0.9607843f, 0.9607843f, 0.9607843f),
             disabledColor = new Color(0.78431374f, 0.78431374f, 0.78431374f, 0.5019608f),
         };
     }
@@ -209,7 +202,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Toggle : Selectable, IPointerClickHandler
+    public class Toggle : Selectable
     {
         public class ToggleEvent : UnityEvent<bool> { }
 
@@ -227,11 +220,6 @@ namespace UnityEngine.UI
                 m_IsOn = value;
                 onValueChanged.Invoke(value);
             }
-        }
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (isActiveAndEnabled && interactable) isOn = !isOn;
         }
     }
 
