@@ -297,6 +297,31 @@ namespace UIDesigner.Tests
         }
 
         [Fact]
+        public void ControlHoldsItsChildrenNameAndOpacityOnItsObject()
+        {
+            var parent = new GameObject("parent").AddComponent<Control>();
+            var child = new GameObject("child").AddComponent<Control>();
+            var names = new List<string>();
+            child.NameChangedEvent += names.Add;
+            child.Name = "child";
+            child.Name = "renamed";
+            Assert.Equal(new[] { "renamed" }, names);
+
+            Assert.True(parent.AddChild(child));
+            parent.AddChild(new GameObject("second").AddComponent<Control>());
+            Assert.Same(parent.transform, child.transform.parent);
+            child.LayerIndex = 1;
+            Assert.Equal("renamed", parent.transform.GetChild(1).name);
+            child.Alpha = 0.25f;
+            Assert.Equal(0.25f, child.GetComponent<CanvasGroup>().alpha);
+
+            new GameObject("other").AddComponent<Control>().RemoveChild(child);
+            Assert.Same(parent.transform, child.transform.parent);
+            parent.RemoveChild(child);
+            Assert.Null(child.transform.parent);
+        }
+
+        [Fact]
         public void ExampleTypesIntoThePanels()
         {
             var output = new StringWriter();
