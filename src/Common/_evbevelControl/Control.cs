@@ -14,7 +14,7 @@ namespace Common._evbevelControl
 
         public virtual bool Is3dpControl => true;
 
-        public bool IsInternalControl { get; set; }
+        public bool IsInternalControl { get; }
 
         /// <summary>
         /// The object's sibling index.
