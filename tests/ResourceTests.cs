@@ -62,6 +62,21 @@ namespace UIDesigner.Tests
         }
 
         [Fact]
+        public void AsyncLoadOfAMissingAssetEndsOnlyItsOwnCoroutine()
+        {
+            var loader = Container.Resolve<IRuntimeResourceLoader>();
+            Sprite present = null;
+            var missingCalls = 0;
+            loader.LoadAsync<Sprite>("skins/default", "nope", s => missingCalls++);
+            loader.LoadAsync<Sprite>("skins/missing", "down", s => missingCalls++);
+            loader.LoadAsync<Sprite>("skins/default", "down", s => present = s);
+            EngineLoop.Frame();
+            Assert.Equal("down", present.name);
+            EngineLoop.Frame();
+            Assert.Equal(0, missingCalls);
+        }
+
+        [Fact]
         public void FontManagerServesConfiguredFontsAndFallsBackToArial()
         {
             var fonts = Container.Resolve<IFontManager>();

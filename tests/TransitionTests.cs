@@ -13,6 +13,8 @@ namespace UIDesigner.Tests
     {
         private static readonly Color Red = new Color(1f, 0f, 0f, 1f);
         private static readonly Color Black = new Color(0f, 0f, 0f, 1f);
+        private static readonly Color Green = new Color(0f, 1f, 0f, 1f);
+        private static readonly Color Blue = new Color(0f, 0f, 1f, 1f);
 
         private static AssetSprite Skin(string asset) => new AssetSprite { PackIdentifier = "skins/default", Asset = asset };
 
@@ -34,11 +36,11 @@ namespace UIDesigner.Tests
             var colors = new List<(Color, TranstionStaus)>();
             control.OnColorValueChanged.AddListener((c, s) => colors.Add((c, s)));
             control.ColorBlock.NormalColor = Red;
-            control.ColorBlock.HightLightColor = Black;
-            control.ColorBlock.PressColor = Red;
+            control.ColorBlock.HightLightColor = Green;
+            control.ColorBlock.PressColor = Blue;
             control.ColorBlock.DisableColor = Black;
-            Assert.Equal(new[] { (Red, TranstionStaus.Normal), (Black, TranstionStaus.Highlighted), (Red, TranstionStaus.Pressed), (Black, TranstionStaus.Disabled) }, colors);
-            Assert.Equal((Red, Black, Red, Black), (selectable.colors.normalColor, selectable.colors.highlightedColor, selectable.colors.pressedColor, selectable.colors.disabledColor));
+            Assert.Equal(new[] { (Red, TranstionStaus.Normal), (Green, TranstionStaus.Highlighted), (Blue, TranstionStaus.Pressed), (Black, TranstionStaus.Disabled) }, colors);
+            Assert.Equal((Red, Green, Blue, Black), (selectable.colors.normalColor, selectable.colors.highlightedColor, selectable.colors.pressedColor, selectable.colors.disabledColor));
 
             var sprites = new List<(string, TranstionStaus)>();
             control.OnSpriteValueChanged.AddListener((sprite, s) => sprites.Add((sprite.name, s)));

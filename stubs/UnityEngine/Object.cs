@@ -339,9 +339,18 @@ namespace UnityEngine
         private float _resumeAt;
         private AsyncOperation _operation;
 
+        /// <summary>As the engine does, an exception ends this coroutine only, and is logged.</summary>
         internal bool Step()
         {
-            if (!routine.MoveNext()) return false;
+            try
+            {
+                if (!routine.MoveNext()) return false;
+            }
+            catch (Exception exception)
+            {
+                Debug.LogException(exception);
+                return false;
+            }
             _frame = Time.frameCount;
             _operation = routine.Current as AsyncOperation;
             _resumeAt = routine.Current is WaitForSeconds wait ? Time.time + wait.seconds : 0f;
