@@ -78,6 +78,21 @@ namespace UIDesigner.Tests
             Assert.Equal("0", Field(panel, "Position/Horizontal/Y").text);
             Assert.Equal(element.offsetMin.x.ToString(System.Globalization.CultureInfo.InvariantCulture), Field(panel, "AnchorOffsetMin/Horizontal/X").text);
 
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try { Field(panel, "Pivot/Horizontal/X").text = "0.25"; }
+            finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+            Assert.Equal(0.25f, element.pivot.x);
+
+            var text3D = new GameObject("Text3D", typeof(ControlTransform)).GetComponent<ControlTransform>();
+            var sized = Vector2.zero;
+            text3D.SizeChangedEvent = (go, size) => sized = size;
+            var textPanel = new RectTransformEditor { Target = text3D }.CreateInspectorGui();
+            EngineLoop.Frame();
+            Field(textPanel, "Size/Horizontal/Width").text = "50";
+            Assert.Equal(new Vector2(50f, 0f), text3D.SizeDelta);
+            Assert.Equal(new Vector2(50f, 0f), sized);
+
             editor.Destroy();
             Assert.True(panel == null);
         }
@@ -117,11 +132,14 @@ namespace UIDesigner.Tests
         {
             var element = Element();
             element.anchoredPosition = new Vector2(30f, -10f);
-            var panel = new RectTransformEditor { Target = element.GetComponent<ControlTransform>() }.CreateInspectorGui();
+            var editor = new RectTransformEditor { Target = element.GetComponent<ControlTransform>() };
+            var panel = editor.CreateInspectorGui();
+            editor.OnInspectorGui();
             EngineLoop.Frame();
             var button = panel.transform.Find("AnchorPresets/Button");
             var popup = panel.transform.Find("AnchorPresets/RectTransformSetter").gameObject;
             Assert.False(popup.activeSelf);
+            Assert.Single(popup.GetComponents<OwnBuilt.UI.Extension.RectTransformSetterBehavior>());
 
             Click(button.gameObject);
             Assert.True(popup.activeSelf);

@@ -66,14 +66,16 @@ namespace UIDesigner.Tests
         {
             var loader = Container.Resolve<IRuntimeResourceLoader>();
             Sprite present = null;
-            var missingCalls = 0;
-            loader.LoadAsync<Sprite>("skins/default", "nope", s => missingCalls++);
-            loader.LoadAsync<Sprite>("skins/missing", "down", s => missingCalls++);
+            var missingAssetCalls = 0;
+            var missingBundleCalls = 0;
+            loader.LoadAsync<Sprite>("skins/default", "nope", s => missingAssetCalls++);
+            loader.LoadAsync<Sprite>("skins/missing", "down", s => missingBundleCalls += s == null ? 1 : 0);
+            EngineLoop.Frame();
             loader.LoadAsync<Sprite>("skins/default", "down", s => present = s);
             EngineLoop.Frame();
             Assert.Equal("down", present.name);
-            EngineLoop.Frame();
-            Assert.Equal(0, missingCalls);
+            Assert.Equal(0, missingAssetCalls);
+            Assert.Equal(1, missingBundleCalls);
         }
 
         [Fact]
@@ -186,8 +188,13 @@ namespace UIDesigner.Tests
             TestMessageBox.Shown[1].CallBack(0);
             NotifyMessage.SendWarning("d");
             TestMessageBox.Shown[3].CallBack(0);
+            TestMessageBox.Fails = true;
+            Assert.Throws<InvalidOperationException>(() => NotifyMessage.Send("lost"));
+            TestMessageBox.Fails = false;
+            NotifyMessage.Send("e");
+            TestMessageBox.Shown[4].CallBack(0);
 
-            Assert.Equal(new[] { ("提示", "a"), ("出错了", "b"), ("now", "c"), ("警告", "d") }, TestMessageBox.Shown.Select(s => (s.Title, s.Message)));
+            Assert.Equal(new[] { ("提示", "a"), ("出错了", "b"), ("now", "c"), ("警告", "d"), ("提示", "e") }, TestMessageBox.Shown.Select(s => (s.Title, s.Message)));
             Assert.All(TestMessageBox.Shown, s => Assert.Equal(MessageBoxDefaultType.OK, s.Type));
         }
     }
@@ -198,8 +205,11 @@ namespace UIDesigner.Tests
     {
         public static readonly List<(string Title, string Message, MessageBoxDefaultType Type, Action<int> CallBack)> Shown = new List<(string, string, MessageBoxDefaultType, Action<int>)>();
 
+        public static bool Fails;
+
         public void Show(string title, string message, MessageBoxDefaultType type, Action<int> callBack, MessageBoxIcon icon = default)
         {
+            if (Fails) throw new InvalidOperationException("the box cannot be shown");
             Shown.Add((title, message, type, callBack));
         }
     }

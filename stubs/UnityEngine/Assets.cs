@@ -46,14 +46,24 @@ namespace UnityEngine
     public sealed class AssetBundle : Object
     {
         private static readonly Regex Token = new Regex("(\\w+)=\"([^\"]*)\"|(\\S+)");
+        private static readonly HashSet<string> Loaded = new HashSet<string>();
         private readonly List<Object> _assets = new List<Object>();
+        private string _file;
 
-        /// <summary>Null, with an error logged, when the file is missing or not a bundle.</summary>
+        /// <summary>
+        /// Null, with an error logged, when the file is missing or not a bundle, or, as in the
+        /// engine, while a bundle from the same file is loaded and not yet unloaded.
+        /// </summary>
         public static AssetBundle LoadFromFile(string path)
         {
             try
             {
-                var bundle = new AssetBundle { name = Path.GetFileName(path) };
+                var bundle = new AssetBundle { name = Path.GetFileName(path), _file = Path.GetFullPath(path) };
+                if (Loaded.Contains(bundle._file))
+                {
+                    Debug.LogError("A bundle from this file is still loaded: " + path);
+                    return null;
+                }
                 var parents = new List<GameObject>();
                 foreach (var raw in File.ReadAllLines(path))
                 {
@@ -76,6 +86,7 @@ namespace UnityEngine
                 }
                 foreach (var field in bundle._assets.OfType<GameObject>().SelectMany(g => g.GetComponentsInChildren<InputField>(true)))
                     field.textComponent = field.transform.Find("Text")?.GetComponent<Text>();
+                Loaded.Add(bundle._file);
                 return bundle;
             }
             catch (Exception e) when (e is IOException || e is InvalidDataException || e is ArgumentException || e is UnauthorizedAccessException)
@@ -129,6 +140,7 @@ namespace UnityEngine
         public void Unload(bool unloadAllLoadedObjects)
         {
             if (unloadAllLoadedObjects) _assets.ForEach(Destroy);
+            Loaded.Remove(_file);
             destroyed = true;
         }
     }
@@ -147,7 +159,7 @@ namespace UnityEngine
     }
 
     /// <summary>Reads file URLs (and plain paths) at once.</summary>
-    public sealed class WWW
+    public sealed class WWW : IDisposable
     {
         public WWW(string url)
         {
@@ -166,6 +178,9 @@ namespace UnityEngine
         public string error { get; }
         public bool isDone => true;
         public string text { get; } = string.Empty;
+
+        /// <summary>The file is read at once, so there is nothing left to release.</summary>
+        public void Dispose() { }
     }
 
     public enum RuntimePlatform { OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, Android = 11, LinuxPlayer = 13 }

@@ -47,16 +47,24 @@ namespace UICommon.Editor
         public static void Send(string title, string message, MessageBoxDefaultType type)
         {
             if (!_isCanSend) return;
-            // If no message box is registered, the callback never runs and every later send here
-            // is dropped.
-            _isCanSend = false;
+            // The gate closes only while a registered message box shows the notice, and opens
+            // again if showing it throws.
+            _isCanSend = !DependencyInjection.Container.IsRegistered<IMessageBox>();
 
             Message.Title = title;
             Message.Content = message;
             Message.Type = type;
             // Any button index reopens sending.
             Message.CallBack = index => { _isCanSend = true; };
-            Send(Message);
+            try
+            {
+                Send(Message);
+            }
+            catch
+            {
+                _isCanSend = true;
+                throw;
+            }
         }
 
         /// <summary>

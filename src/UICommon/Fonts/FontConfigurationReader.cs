@@ -100,19 +100,20 @@ namespace UICommon.Fonts
                     // already a URL.
                     file = "file:///" + file;
                 }
-                WWW www = new WWW(file);
+                using WWW www = new WWW(file);
+                while (!www.isDone) { };
                 if (null != www.error)
                 {
                     Debug.Log("GUI FontConfigurationReader 读取文字配置失败：" + file);
                 }
                 else
                 {
-                    while (!www.isDone) { };
                     dicts = JsonConvert.DeserializeObject<Dictionary<string, string>>(www.text);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception exception)
             {
+                Debug.LogException(exception);
             }
 
             return dicts;

@@ -86,21 +86,32 @@ namespace UICommon.ResourcesLoader
         public void LoadAsync<T>(string relactivepath, string asset, System.Action<T> callback) where T : Object
         {
             string loadPath = GetPath(relactivepath);
-            // Runs the load as a coroutine; the callback fires on a later frame.
+            // Runs the load as a coroutine; the callback fires on a later frame, or at once with
+            // null when the bundle fails to load.
             new Task(LoadAsyncCoroutine<T>(loadPath, asset, callback), true);
         }
 
         private IEnumerator LoadAsyncCoroutine<T>(string file, string asset, System.Action<T> callback) where T : Object
         {
-            // Unlike the sync loads, there is no null check on the bundle here.
             AssetBundle ab = AssetBundle.LoadFromFile(file);
+            if (null == ab)
+            {
+                if (null != callback) callback(null);
+                yield break;
+            }
             var request = ab.LoadAssetAsync(asset);
             yield return request.isDone;
-            // The exception is thrown inside the coroutine, so the callback is not invoked for a
-            // missing asset.
-            if (null == request.asset) throw new System.ArgumentNullException("AssetBundleLoader Load Objet is null, file: " + file + ", name: " + asset);
-            if (null != callback) callback(request.asset as T);
-            ab.Unload(false);
+            try
+            {
+                // The exception is thrown inside the coroutine, so the callback is not invoked for
+                // a missing asset; the bundle is unloaded either way.
+                if (null == request.asset) throw new System.ArgumentNullException("AssetBundleLoader Load Objet is null, file: " + file + ", name: " + asset);
+                if (null != callback) callback(request.asset as T);
+            }
+            finally
+            {
+                ab.Unload(false);
+            }
         }
         private string GetPath(string relactive)
         {

@@ -13,7 +13,7 @@ namespace Common._evbevelControl.Components
     {
         /// <summary>
         /// Raised with the object and its rect size after SizeDelta or TextSizeDelta changes; for
-        /// SizeDelta that is rect width and height, not sizeDelta itself.
+        /// SizeDelta on a RectTransform that is rect width and height, not sizeDelta itself.
         /// </summary>
         public Action<GameObject, Vector2> SizeChangedEvent { get; set; }
         public Action<Vector3> ScaleChangedEvent { get; set; }
@@ -23,7 +23,7 @@ namespace Common._evbevelControl.Components
             get
             {
                 // False when the transform is a plain Transform, such as a 3D text object; the
-                // rect-based members below then dereference null.
+                // rect-based members below, other than SizeDelta, then dereference null.
                 return this.rectTransform != null;
             }
         }
@@ -198,12 +198,17 @@ namespace Common._evbevelControl.Components
         {
             get
             {
-                // Without a RectTransform the stored TextSizeDelta stands in for the size, but the
-                // setter below still writes to rectTransform.
+                // Without a RectTransform the stored TextSizeDelta stands in for the size, and the
+                // setter below stores it there.
                 return this.rectTransform == null ? TextSizeDelta : rectTransform.sizeDelta;
             }
             set
             {
+                if (this.rectTransform == null)
+                {
+                    this.TextSizeDelta = value;
+                    return;
+                }
                 SetProperty(this.SizeDelta, value, (sizeDelta) =>
                 {
                     this.rectTransform.sizeDelta = sizeDelta;

@@ -90,13 +90,13 @@ namespace Common._evbevelControl.Components
                 inspector.TextSizeY = InspectorGameObject.transform.Find("Text3DSize/Horizontal/Height").GetComponentInChildren<InputField>();
 
 
-                // is2DrenderMode is always true here, so every 2D row, and the AnchorPosition3D
-                // row as well, is shown.
+                // is2DrenderMode is always true here, so every 2D row is shown and the
+                // AnchorPosition3D row is hidden.
                 CheckRenderMode(InspectorGameObject, is2DrenderMode);
                 inspector.BtnAnchorPresets= InspectorGameObject.transform.Find("AnchorPresets/Button").GetComponent<Button>();
             }
             // Bind and BindLayout run on every call, including repeat calls for an existing
-            // inspector.
+            // inspector; BindLayout wires the presets only once.
             inspector.Bind(_controlTransform);
             BindLayout(inspector);
         }
@@ -116,8 +116,9 @@ namespace Common._evbevelControl.Components
                 throw new System.NotSupportedException("当前工程UI中RectTransformEditor对象应该是旧的，请更新");
             }
             GameObject anchorPresets = anchorPresetsTransform.gameObject;
-            // A new setter behaviour and modal dialog are added on every call, so repeat binds add
-            // extra components and extra listeners on the same button.
+            // The setter behaviour, modal dialog and listeners are added once per panel; the click
+            // reads the current target, so a repeat bind has nothing to add.
+            if (anchorPresets.GetComponent<RectTransformSetterBehavior>() != null) return;
             RectTransformSetterBehavior behavior = anchorPresets.AddComponent<RectTransformSetterBehavior>();
             behavior.OnRectTransformValueChanged.AddListener(inspector.UpdateText);
             behavior.OnLayoutStyleChanged.AddListener((sprite, text) =>
@@ -150,9 +151,8 @@ namespace Common._evbevelControl.Components
             inspector.transform.Find("Pivot").gameObject.SetActive(is2dMode);
             inspector.transform.Find("AnchorPosition2D").gameObject.SetActive(is2dMode);
 
-            // The 3D anchor row also follows is2dMode, so it is visible exactly when the 2D rows
-            // are.
-            inspector.transform.Find("AnchorPosition3D").gameObject.SetActive(is2dMode);
+            // The 3D anchor row is shown only in 3D mode, in place of the 2D rows.
+            inspector.transform.Find("AnchorPosition3D").gameObject.SetActive(!is2dMode);
         }
     }
 }

@@ -190,13 +190,9 @@ namespace Common._evbevelControl.Components {
             RotationZ.text = rotation.z.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
-        /// <summary>
-        /// This uses the installed UI culture, unlike the invariant culture used elsewhere, so
-        /// under a comma-decimal culture 1.5 shows as "1,5".
-        /// </summary>
         private void SetDeltaSize(Vector2 size) {
-            SizeX.text = size.x.ToString(System.Globalization.CultureInfo.InstalledUICulture);
-            SizeY.text = size.y.ToString(System.Globalization.CultureInfo.InstalledUICulture);
+            SizeX.text = size.x.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            SizeY.text = size.y.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private void SetAnchorMin(Vector2 anchorMin) {
@@ -242,8 +238,8 @@ namespace Common._evbevelControl.Components {
         }
 
         private void SetTextDeltaSize(Vector2 size) {
-            TextSizeX.text = size.x.ToString(System.Globalization.CultureInfo.InstalledUICulture);
-            TextSizeY.text = size.y.ToString(System.Globalization.CultureInfo.InstalledUICulture);
+            TextSizeX.text = size.x.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            TextSizeY.text = size.y.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
 
@@ -371,13 +367,13 @@ namespace Common._evbevelControl.Components {
 
         /// <summary>
         /// Empty, partial or invalid text such as "-" or "1e" becomes 0, so the element jumps to 0
-        /// while a number is still being typed. Parsing uses the current culture, so "1.5" may not
-        /// parse where a comma is the decimal separator.
+        /// while a number is still being typed. Parsing uses the invariant culture the fields are
+        /// written in.
         /// </summary>
         private static float StringToFloat(string text) {
             float pos;
             try {
-                pos = float.Parse(text);
+                pos = float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
             } catch(Exception) {
                 pos = 0f;
             }
