@@ -32,15 +32,15 @@ namespace Common._evbevelControl
         private CustomInputField _p3;
         private CustomInputField _p4;
         private CustomInputField _p5;
-        private Toggle _tg1;
+        private Toggle _rModeToggle;
         private Text _t1;
         private Text _t2;
         private Text _t3;
         private Text _t4;
         /// <summary>
-        /// Label of the R-mode toggle, found at the same path as _tg1.
+        /// Label of the R-mode toggle, found at the same path as _rModeToggle.
         /// </summary>
-        private Text _t6;
+        private Text _tZ;
         private Text _t5;
         private CustomInputField _anchorMinX;
         private CustomInputField _anchorMinY;
@@ -109,7 +109,7 @@ namespace Common._evbevelControl
             DetectorInit();
             ContextInit();
             ViewInit();
-            IniToggle();
+            InitToggle();
             RegisterValueChanged();
             InitAnchorButton();
         }
@@ -255,14 +255,14 @@ namespace Common._evbevelControl
             _t2 = GetText2();
             _t3 = GetText3();
             _t4 = GetText4();
-            _t6 = GetTextZ();
+            _tZ = GetTextZ();
             _t5 = GetText5();
         }
 
-        private void IniToggle()
+        private void InitToggle()
         {
-            _tg1 = GetRModeToggle();
-            _tg1.onValueChanged.AddListener(OnRModeChanged);
+            _rModeToggle = GetRModeToggle();
+            _rModeToggle.onValueChanged.AddListener(OnRModeChanged);
         }
 
         /// <summary>
@@ -403,32 +403,27 @@ namespace Common._evbevelControl
 
         private void OnPosition1Changed(string value)
         {
-            var f1 = Common.Tools.ToFloat(value);
-            AnchorMode.SetValue_1(f1);
+            AnchorMode.SetValue_1(Common.Tools.ToFloat(value));
         }
 
         private void OnPosition2Changed(string value)
         {
-            var f2 = Common.Tools.ToFloat(value);
-            AnchorMode.SetValue_2(f2);
+            AnchorMode.SetValue_2(Common.Tools.ToFloat(value));
         }
 
         private void OnPosition3Changed(string value)
         {
-            var f3 = Common.Tools.ToFloat(value);
-            AnchorMode.SetValue_3(f3);
+            AnchorMode.SetValue_3(Common.Tools.ToFloat(value));
         }
 
         private void OnPosition4Changed(string value)
         {
-            var f4 = Common.Tools.ToFloat(value);
-            AnchorMode.SetValue_4(f4);
+            AnchorMode.SetValue_4(Common.Tools.ToFloat(value));
         }
 
         private void OnPosition5Changed(string value)
         {
-            var f5 = Common.Tools.ToFloat(value);
-            AnchorMode.SetValue_5(f5);
+            AnchorMode.SetValue_5(Common.Tools.ToFloat(value));
         }
 
         private void OnAnchorMaxChanged(string value)
@@ -825,7 +820,7 @@ namespace Common._evbevelControl
 
             public override void UpdateLabel_Z()
             {
-                SetLabel(Inspector._t6, rMode);
+                SetLabel(Inspector._tZ, rMode);
             }
 
             public override void UpdateValue_1()
@@ -903,7 +898,7 @@ namespace Common._evbevelControl
 
             public override void UpdateLabel_Z()
             {
-                SetLabel(Inspector._t6, rMode);
+                SetLabel(Inspector._tZ, rMode);
             }
 
             public override void UpdateValue_1()
@@ -983,7 +978,7 @@ namespace Common._evbevelControl
 
             public override void UpdateLabel_Z()
             {
-                SetLabel(Inspector._t6, rMode);
+                SetLabel(Inspector._tZ, rMode);
             }
 
             public override void UpdateValue_1()
@@ -1060,7 +1055,7 @@ namespace Common._evbevelControl
 
             public override void UpdateLabel_Z()
             {
-                SetLabel(Inspector._t6, rMode);
+                SetLabel(Inspector._tZ, rMode);
             }
 
             public override void UpdateValue_1()
