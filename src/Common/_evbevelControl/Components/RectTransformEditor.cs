@@ -126,7 +126,7 @@ namespace Common._evbevelControl.Components
                 caller.GetComponent<Image>().sprite = sprite;
                 caller.GetComponentInChildren<Text>().text = text;
             });
-            OwnBuilt.UI.Extension.ModalDialog modalDialog = anchorPresets.AddComponent<OwnBuilt.UI.Extension.ModalDialog>();
+            ModalDialog modalDialog = anchorPresets.AddComponent<ModalDialog>();
             // Touching the modal backdrop hides the preset popup.
             modalDialog.OnTouchEvent.AddListener(() =>
             {

@@ -151,10 +151,10 @@ namespace Common._evbevelControl.Components {
         /// read back.
         /// </summary>
         private void OnControlSizeChangeEvent(IControl obj) {
-            this.StartCoroutine(this.WaitToRefreshRectTransfrom());
+            this.StartCoroutine(this.WaitToRefreshRectTransform());
         }
 
-        private IEnumerator WaitToRefreshRectTransfrom() {
+        private IEnumerator WaitToRefreshRectTransform() {
             yield return null;
             UpdateText();
         }
@@ -205,14 +205,14 @@ namespace Common._evbevelControl.Components {
             AnchorMaxY.text = anchorMax.y.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
-        private void SetAnchorOffsetMin(Vector2 anchorMax) {
-            AnchorOffsetMinX.text = anchorMax.x.ToString(System.Globalization.CultureInfo.InvariantCulture);
-            AnchorOffsetMinY.text = anchorMax.y.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        private void SetAnchorOffsetMin(Vector2 offsetMin) {
+            AnchorOffsetMinX.text = offsetMin.x.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            AnchorOffsetMinY.text = offsetMin.y.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
-        private void SetAnchorOffsetMax(Vector2 anchorMax) {
-            AnchorOffsetMaxX.text = anchorMax.x.ToString(System.Globalization.CultureInfo.InvariantCulture);
-            AnchorOffsetMaxY.text = anchorMax.y.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        private void SetAnchorOffsetMax(Vector2 offsetMax) {
+            AnchorOffsetMaxX.text = offsetMax.x.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            AnchorOffsetMaxY.text = offsetMax.y.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private void SetPivot(Vector2 pivot) {
@@ -220,12 +220,12 @@ namespace Common._evbevelControl.Components {
             PivotY.text = pivot.y.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
-        private void SetAchorPosition2D(Vector2 anchor2D) {
+        private void SetAnchorPosition2D(Vector2 anchor2D) {
             AnchorPosition2dX.text = anchor2D.x.ToString(System.Globalization.CultureInfo.InvariantCulture);
             AnchorPosition2dY.text = anchor2D.y.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
-        private void SetAchorPosition3D(Vector3 anchor3D) {
+        private void SetAnchorPosition3D(Vector3 anchor3D) {
             AnchorPosition3dX.text = anchor3D.x.ToString(System.Globalization.CultureInfo.InvariantCulture);
             AnchorPosition3dY.text = anchor3D.y.ToString(System.Globalization.CultureInfo.InvariantCulture);
             AnchorPosition3dZ.text = anchor3D.z.ToString(System.Globalization.CultureInfo.InvariantCulture);
@@ -269,8 +269,8 @@ namespace Common._evbevelControl.Components {
                 this.SetAnchorOffsetMax(_rectTransform.OffsetMax);
                 this.SetAnchorOffsetMin(_rectTransform.OffsetMin);
                 this.SetPivot(_rectTransform.Pivot);
-                this.SetAchorPosition2D(_rectTransform.AnchoredPosition);
-                this.SetAchorPosition3D(_rectTransform.AnchoredPosition3D);
+                this.SetAnchorPosition2D(_rectTransform.AnchoredPosition);
+                this.SetAnchorPosition3D(_rectTransform.AnchoredPosition3D);
             }
 
             this.SetTextDeltaSize(_rectTransform.TextSizeDelta);
@@ -297,58 +297,57 @@ namespace Common._evbevelControl.Components {
         private void OnScaleChanged(string value) {
             var scalex = StringToFloat(ScaleX.text);
             var scaley = StringToFloat(ScaleY.text);
-            var scale = StringToFloat(ScaleZ.text);
-            _rectTransform.Scale = new Vector3(scalex, scaley, scale);
+            var scalez = StringToFloat(ScaleZ.text);
+            _rectTransform.Scale = new Vector3(scalex, scaley, scalez);
         }
 
         private void OnSizeChanged(string value) {
             var sizex = StringToFloat(SizeX.text);
             var sizey = StringToFloat(SizeY.text);
-            // Vector3 converts implicitly to the Vector2 property, dropping z, which is 0 here.
-            _rectTransform.SizeDelta = new Vector3(sizex, sizey);
+            _rectTransform.SizeDelta = new Vector2(sizex, sizey);
         }
 
         private void OnAnchorMinChanged(string value) {
-            var sizex = StringToFloat(AnchorMinX.text);
-            var sizey = StringToFloat(AnchorMinY.text);
-            _rectTransform.AnchorMin = new Vector3(sizex, sizey);
+            var x = StringToFloat(AnchorMinX.text);
+            var y = StringToFloat(AnchorMinY.text);
+            _rectTransform.AnchorMin = new Vector2(x, y);
         }
 
         private void OnAnchorMaxChanged(string value) {
-            var sizex = StringToFloat(AnchorMaxX.text);
-            var sizey = StringToFloat(AnchorMaxY.text);
-            _rectTransform.AnchorMax = new Vector3(sizex, sizey);
+            var x = StringToFloat(AnchorMaxX.text);
+            var y = StringToFloat(AnchorMaxY.text);
+            _rectTransform.AnchorMax = new Vector2(x, y);
         }
 
         private void OnOffsetMinChanged(string value) {
-            var sizex = StringToFloat(AnchorOffsetMinX.text);
-            var sizey = StringToFloat(AnchorOffsetMinY.text);
-            _rectTransform.OffsetMin = new Vector3(sizex, sizey);
+            var x = StringToFloat(AnchorOffsetMinX.text);
+            var y = StringToFloat(AnchorOffsetMinY.text);
+            _rectTransform.OffsetMin = new Vector2(x, y);
         }
 
         private void OnOffsetMaxChanged(string value) {
-            var sizex = StringToFloat(AnchorOffsetMaxX.text);
-            var sizey = StringToFloat(AnchorOffsetMaxY.text);
-            _rectTransform.OffsetMax = new Vector3(sizex, sizey);
+            var x = StringToFloat(AnchorOffsetMaxX.text);
+            var y = StringToFloat(AnchorOffsetMaxY.text);
+            _rectTransform.OffsetMax = new Vector2(x, y);
         }
 
         private void OnPivotChanged(string value) {
-            var sizex = StringToFloat(PivotX.text);
-            var sizey = StringToFloat(PivotY.text);
-            _rectTransform.Pivot = new Vector3(sizex, sizey);
+            var x = StringToFloat(PivotX.text);
+            var y = StringToFloat(PivotY.text);
+            _rectTransform.Pivot = new Vector2(x, y);
         }
 
         private void OnAnchorPosition2DChanged(string value) {
-            var sizex = StringToFloat(AnchorPosition2dX.text);
-            var sizey = StringToFloat(AnchorPosition2dY.text);
-            _rectTransform.AnchoredPosition = new Vector3(sizex, sizey);
+            var x = StringToFloat(AnchorPosition2dX.text);
+            var y = StringToFloat(AnchorPosition2dY.text);
+            _rectTransform.AnchoredPosition = new Vector2(x, y);
         }
 
         private void OnAnchorPosition3DChanged(string value) {
-            var sizex = StringToFloat(AnchorPosition3dX.text);
-            var sizey = StringToFloat(AnchorPosition3dY.text);
-            var sizez = StringToFloat(AnchorPosition3dZ.text);
-            _rectTransform.AnchoredPosition3D = new Vector3(sizex, sizey, sizez);
+            var x = StringToFloat(AnchorPosition3dX.text);
+            var y = StringToFloat(AnchorPosition3dY.text);
+            var z = StringToFloat(AnchorPosition3dZ.text);
+            _rectTransform.AnchoredPosition3D = new Vector3(x, y, z);
         }
 
         private void OnTextSizeChanged(string value) {
