@@ -26,24 +26,24 @@ namespace Common.Common
 
         private TextGenerator _generatorForLayout;
 
-        private float _offsetTextComponentLeftRingt = 0f;
+        private float _offsetTextComponentLeftRight = 0f;
 
         private float _offsetHeight = 0f;
 
-        private float offsetTextComponentLeftRingt
+        private float OffsetTextComponentLeftRight
         {
             get
             {
                 // Zero doubles as "not yet measured", so a true zero padding is recomputed on
                 // every call.
-                if (0f == this._offsetTextComponentLeftRingt)
+                if (0f == this._offsetTextComponentLeftRight)
                 {
                     // Horizontal padding between the field and its text child, e.g. 10 on the left
                     // plus 8 on the right gives 18.
-                    this._offsetTextComponentLeftRingt = Mathf.Abs(this._rectTrans.rect.xMin - this._inputField.textComponent.rectTransform.rect.xMin)
+                    this._offsetTextComponentLeftRight = Mathf.Abs(this._rectTrans.rect.xMin - this._inputField.textComponent.rectTransform.rect.xMin)
                                                                          + Mathf.Abs(this._rectTrans.rect.xMax - this._inputField.textComponent.rectTransform.rect.xMax);
                 }
-                return this._offsetTextComponentLeftRingt;
+                return this._offsetTextComponentLeftRight;
             }
         }
 
@@ -128,7 +128,7 @@ namespace Common.Common
                 return;
             }
             // Preferred sizes come in pixels and are divided by pixelsPerUnit to get rect units.
-            float newSizeX = Mathf.Max(this._originalSize.x, this._generatorForLayout.GetPreferredWidth(inputField.text, this.GetTextGenerationSettings(Vector2.zero)) / inputField.textComponent.pixelsPerUnit + this.offsetTextComponentLeftRingt);
+            float newSizeX = Mathf.Max(this._originalSize.x, this._generatorForLayout.GetPreferredWidth(inputField.text, this.GetTextGenerationSettings(Vector2.zero)) / inputField.textComponent.pixelsPerUnit + this.OffsetTextComponentLeftRight);
             // Text that fits in the original width leaves the rect as it is, so deleting text
             // never shrinks it.
             if (newSizeX <= this._originalSize.x)

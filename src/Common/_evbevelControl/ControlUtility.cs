@@ -30,27 +30,24 @@ namespace Common._evbevelControl
             }
 
             string[] array = c.GetType().ToString().Split('.');
-            string result = array[array.Length - 1];
-            return result;
+            return array[array.Length - 1];
         }
         public static T GetControl<T>(this UnityEngine.GameObject gameObject)
         {
-            var result = gameObject.GetComponent<T>();
-
-            return result;
+            return gameObject.GetComponent<T>();
         }
         /// <summary>
         /// First component with Is3dpControl set, or default when there is none.
         /// </summary>
         public static T Get3DpControl<T>(this UnityEngine.GameObject gameObject) where T : IControl
         {
-            var Components = gameObject.GetComponents<T>();
+            var components = gameObject.GetComponents<T>();
 
             T result = default(T);
 
-            foreach (var item in Components)
+            foreach (var item in components)
             {
-                if (false == item.Is3dpControl)
+                if (!item.Is3dpControl)
                 {
                     continue;
                 }
@@ -70,8 +67,7 @@ namespace Common._evbevelControl
             control.gameObject.GetComponents(Controls);
             for (int i = 0; i < Controls.Count; i++)
             {
-                IControl control1 = Controls[i];
-                if (control1.Is3dpControl)
+                if (Controls[i].Is3dpControl)
                     return true;
 
             }
@@ -84,16 +80,12 @@ namespace Common._evbevelControl
         /// </summary>
         public static IControl[] GetControls(this UnityEngine.GameObject gameObject)
         {
-            var Components = gameObject.GetComponentsInChildren<IControl>();
-
-            return Components.Where((control) => control.Is3dpControl).ToArray();
+            return gameObject.GetComponentsInChildren<IControl>().Where((control) => control.Is3dpControl).ToArray();
         }
 
         public static IControl[] GetAllControls(this UnityEngine.GameObject gameObject)
         {
-            var Components = gameObject.GetComponentsInChildren<IControl>();
-
-            return Components.ToArray();
+            return gameObject.GetComponentsInChildren<IControl>();
         }
         /// <summary>
         /// Null for a null control or when no context is registered under the control type's name.
@@ -109,9 +101,7 @@ namespace Common._evbevelControl
                 // Edit mode resolves IEditRuntimeContext, any other mode IPlayRuntimeContext.
                 var container = DependencyInjection.Container;
 
-                var Runtime = container.Resolve<IRuntime>();
-
-                if (Runtime.Mode == RuntimeMode.Edit)
+                if (container.Resolve<IRuntime>().Mode == RuntimeMode.Edit)
                 {
                     return GetRuntimeContext<IEditRuntimeContext>(container, control);
                 }
@@ -132,8 +122,7 @@ namespace Common._evbevelControl
         {
             // Keys are the names from GetControlType, so a control type needs a registration under
             // its own name.
-            bool bIsRegistered = container.IsRegisteredWithKey<T>(GetControlType(control));
-            if (bIsRegistered == false)
+            if (!container.IsRegisteredWithKey<T>(GetControlType(control)))
             {
                 return null;
             }

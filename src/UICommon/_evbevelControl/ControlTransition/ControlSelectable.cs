@@ -132,14 +132,14 @@ namespace UICommon._evbevelControl.ControlTransition
             }
         }
 
-        private void OnSpriteChanged(Sprite sprite, TranstionStaus staus)
+        private void OnSpriteChanged(Sprite sprite, TranstionStaus status)
         {
             // SpriteState is a struct, so it is copied, updated and written back as a whole.
             SpriteState spriteState = _source.spriteState;
 
             // Normal and Selected have no case here, so those states leave the sprite state
             // unchanged but still raise the event below.
-            switch (staus)
+            switch (status)
             {
                 case TranstionStaus.Highlighted:
                     spriteState.highlightedSprite = sprite;
@@ -154,16 +154,16 @@ namespace UICommon._evbevelControl.ControlTransition
 
             _source.spriteState = spriteState;
 
-            OnSpriteValueChanged?.Invoke(sprite, staus);
+            OnSpriteValueChanged?.Invoke(sprite, status);
         }
 
-        private void OnColorChanged(Color color, TranstionStaus staus)
+        private void OnColorChanged(Color color, TranstionStaus status)
         {
             // ColorBlock is a struct, so it needs the same copy, edit and reassign pattern as
             // SpriteState.
             var colors = _source.colors;
 
-            switch (staus)
+            switch (status)
             {
                 case TranstionStaus.Normal:
                     colors.normalColor = color;
@@ -181,7 +181,7 @@ namespace UICommon._evbevelControl.ControlTransition
 
             _source.colors = colors;
 
-            OnColorValueChanged?.Invoke(color, staus);
+            OnColorValueChanged?.Invoke(color, status);
         }
     }
 }
