@@ -85,7 +85,6 @@ namespace UICommon.Fonts
         /// </summary>
         protected bool Load(string aliasName, out Font font)
         {
-            Font tfont;
             IFontDescription fontDescription = _configurationReader.GetFontDescription(aliasName);
             if (null == fontDescription)
             {
@@ -93,7 +92,7 @@ namespace UICommon.Fonts
                 Debug.Log("FontManager Load Font, Get default!!!, " + aliasName);
                 return false;
             }
-            tfont = null;
+            Font tfont = null;
             IContainer di = DependencyInjection.Container;
             IResourcePath path = di.Resolve<IResourcePath>();
             // The font root replaces the runtime root for this load.
@@ -102,7 +101,7 @@ namespace UICommon.Fonts
                 {
                     // Only the first font in the bundle is used.
                     tfont = null == fonts || fonts.Length == 0 ? null : fonts[0];
-                    if (null == (tfont))
+                    if (null == tfont)
                     {
                         // A bundle without a font drops its description, so later calls skip
                         // straight to the default.
@@ -118,7 +117,7 @@ namespace UICommon.Fonts
 
             // The sync load has already run the callback, so tfont is set here.
             font = null == tfont ? _defaultFont : tfont;
-            return null != (tfont);
+            return null != tfont;
         }
 
         private static void FixBrokenWord(Font font)

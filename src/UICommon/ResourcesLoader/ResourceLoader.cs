@@ -41,11 +41,9 @@ namespace UICommon.ResourcesLoader
         /// </summary>
         public void LoadSync<T>(string path, string asset, System.Action<T> callback, bool releactive = true) where T : Object
         {
-            T @object = default(T);
-
             string loadPath = releactive ? GetPath(path) : path;
             AssetBundle ab = AssetBundle.LoadFromFile(loadPath);
-            @object = null == ab ? default(T) : ab.LoadAsset<T>(asset);
+            T @object = null == ab ? default(T) : ab.LoadAsset<T>(asset);
 
             if (null != callback) callback(@object);
             // Unload(false) frees the bundle but keeps the assets already loaded, so the
@@ -65,7 +63,7 @@ namespace UICommon.ResourcesLoader
             AssetBundle ab = AssetBundle.LoadFromFile(loadPath);
             foreach (string asset in assets)
             {
-                loadedObjects.Add(null == ab ? default(T) : ab.LoadAsset<T>(asset)); ;
+                loadedObjects.Add(null == ab ? default(T) : ab.LoadAsset<T>(asset));
             }
             if (null != callback) callback(loadedObjects);
             if (null != ab) ab.Unload(false);
