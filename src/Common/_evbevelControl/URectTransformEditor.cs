@@ -16,7 +16,7 @@ namespace Common._evbevelControl
 
         public const string ResourcePath = "urecttransformeditor";
         public override string BarTitle => "布局";
-        public override string ResPath => URectTransformEditor.ResourcePath;
+        public override string ResPath => ResourcePath;
 
         public override void OnInspectorGui()
         {
@@ -31,8 +31,8 @@ namespace Common._evbevelControl
             }
 
             // A new inspector component is added on every call.
-            var Inspector = InspectorGameObject.AddComponent<URectTransformInspector>();
-            Inspector.Target = urecttransform.gameObject;
+            var inspector = InspectorGameObject.AddComponent<URectTransformInspector>();
+            inspector.Target = urecttransform.gameObject;
         }
     }
 

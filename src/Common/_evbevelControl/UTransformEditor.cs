@@ -30,8 +30,8 @@ namespace Common._evbevelControl
                 return;
             }
 
-            var Inspector = InspectorGameObject.AddComponent<UTransformInspector>();
-            Inspector.Target = utransform.gameObject;
+            var inspector = InspectorGameObject.AddComponent<UTransformInspector>();
+            inspector.Target = utransform.gameObject;
 
         }
     }
